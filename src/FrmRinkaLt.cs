@@ -1,0 +1,83 @@
+using Microsoft.Web.WebView2.DevToolsProtocolExtension;
+using System;
+using System.Linq;
+using System.Windows.Forms;
+
+using Newtonsoft.Json;
+
+using Serenity;
+using Sunny.UI;
+using Blast;
+using AngleSharp.Dom;
+using Mapster;
+using Z.ExtensionMethods;
+using Microsoft.Web.WebView2.WinForms;
+using Microsoft.Web.WebView2.Core;
+using Obsalin;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+
+namespace Obsalin
+{
+    public partial class FrmRinkaLt : FrmWithCallBack
+    {
+        #region Fungsi Pendukung
+        void ApplyProcessState()
+        {
+            BtnContinue.Visible = false;
+            if (Session.LastProcess == "".SERT(2044562597))
+            {
+                Category.Enabled = LimitResults.Enabled = SaveToList.Enabled = BtnOtherOptions.Enabled = BtnActions.Enabled = false;
+                Progres.Visible = true;
+                BtnExportToExcel.Visible = false;
+                Session.IsProcessing = Session.IsStopScroll = true;
+                BtnProses.Text = BaseConfig<UiTextConfig>.Current.Stop;
+                BtnProses.Enabled = true;
+                timerSaveSetting.Enabled = timerSaveToDb.Enabled = true;
+                GetDetail();
+            }
+        }
+
+        void HideWaitingIndicator()
+        {
+            TimerWaiting.Stop();
+            Waiting.Visible = false;
+        }
+
+
+        void ApplyFilterUrls()
+        {
+            if (!string.IsNullOrEmpty(Session.Cfg.FilterUrls))
+            {
+                var x = Session.Cfg.FilterUrls.Split("ᥑ".SERT(1297160493), StringSplitOptions.None);
+                Browser.InitFilterUrl(x, CoreWebView2WebResourceContext.All);
+            }
+        }
+
+        void ApplyIdleState()
+        {
+            Session.IsStopScroll = true;
+            Session.IsProcessing = false;
+            Category.Enabled = true;
+            LimitResults.Enabled = true;
+            SaveToList.Enabled = true;
+            BtnAddList.Enabled = true;
+            BtnRefreshList.Enabled = true;
+            BtnOtherOptions.Enabled = true;
+            BtnActions.Enabled = true;
+            BtnProses.Text = BaseConfig<UiTextConfig>.Current.Start;
+            BtnProses.Enabled = true;
+            Progres.Visible = false;
+            BtnExportToExcel.Visible = Result.Datas.Count > 0;
+            timerSaveSetting.Enabled = timerSaveToDb.Enabled = false;
+            Session.LastUpdate = DateTime.Now;
+            SaveSession(false);
+        }
+
+        void IncrementProgressBar()
+        {
+            Progres.Value += 1;
+        }
+        #endregion
+    }
+}
