@@ -57,4 +57,41 @@ namespace Obsalin
         public ZooplaCoUkShowroomAddress showroom_address { get; set; }
         public string verification_status { get; set; }
     }
+
+    public class ZooplaCoUkUserImages
+    {
+    }
+
+    public class ZooplaCoUkShowroomAddress
+    {
+    }
+
+    public class LeadTarget
+    {
+        public string Url { get; set; }
+        public string Name { get; set; }
+    }
+
+    public class Lead
+    {
+        public string Url { get; set; }
+        public string Name { get; set; }
+        public string ExtId { get; set; }
+        public string Photo { get; set; }
+        public string Phone { get; set; }
+        public string Phone2 { get; set; }
+        public string City { get; set; }
+        public string Country { get; set; }
+        public string Search { get; set; }
+        public string Category { get; set; }
+        public string Domain { get; set; }
+        public int Progres { get; set; }
+    }
+
+    public class Log
+    {
+        public System.DateTime Time { get; set; }
+        public string Type { get; set; }
+        public string Message { get; set; }
+    }
 }

@@ -16,7 +16,7 @@ namespace Obsalin
         private async Task st()
         {
             int g = 0;
-            Session.LastProcess = Module1.SERT("ᥢᥪᥦᥴᥨ߭ᥰᥪᥦ", 689101510);
+            Session.LastProcess = ProcessGetDetail;
             string e = "";
             try
             {
@@ -156,6 +156,10 @@ namespace Obsalin
                         if (dRow != null)
                         {
                             AddLog(string.Format("{0:D4} : {1} : {2}", g, data.Url, BaseConfig<UiTextConfig>.Current.DuplicateData), Module1.SERT("", 1050335987), true);
+                            Session.Targets.RemoveAll(x => x.Url == data.Url);
+                        }
+                        else if (Session.Cfg.IsSaveOnlyHasPhone && string.IsNullOrEmpty(data.Phone))
+                        {
                             Session.Targets.RemoveAll(x => x.Url == data.Url);
                         }
                         else

@@ -1,14 +1,10 @@
-using Microsoft.Web.WebView2.DevToolsProtocolExtension;
 using System;
 using System.Linq;
 using System.Windows.Forms;
 
 using Newtonsoft.Json;
 
-using Serenity;
 using Sunny.UI;
-using Blast;
-using AngleSharp.Dom;
 using Mapster;
 using Z.ExtensionMethods;
 using Microsoft.Web.WebView2.WinForms;
@@ -22,10 +18,13 @@ namespace Obsalin
     public partial class FrmRinkaLt : FrmWithCallBack
     {
         #region Fungsi Pendukung
+        // The LastProcess of a detail run: st() sets it when it starts, and a session left with it resumes.
+        internal static readonly string ProcessGetDetail = Module1.SERT("ᥢᥪᥦᥴᥨ߭ᥰᥪᥦ", 689101510);
+
         void ApplyProcessState()
         {
             BtnContinue.Visible = false;
-            if (Session.LastProcess == "".SERT(2044562597))
+            if (Session.LastProcess == ProcessGetDetail)
             {
                 Category.Enabled = LimitResults.Enabled = SaveToList.Enabled = BtnOtherOptions.Enabled = BtnActions.Enabled = false;
                 Progres.Visible = true;

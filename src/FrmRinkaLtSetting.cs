@@ -91,6 +91,28 @@ namespace Obsalin
             if (SdhInit) SetFilterPhoneInitial();
         }
 
+        private void FrmRinkaLtSetting_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (!IsOK) return;
+
+            AppSettings cfg = Session.Cfg;
+            cfg.Username = Username.Text;
+            cfg.Password = Password.Text.EncryptRSA(Module1.SERT("ȂȗȁȐȢɂɀȗɁȿȚȥȺȸɂȧȀȚȮȸ", 1869480566));
+            cfg.IntervalListMin = ToInt(IntervalListMin, cfg.IntervalListMin);
+            cfg.IntervalListMax = ToInt(IntervalListMax, cfg.IntervalListMax);
+            cfg.IntervalNextPageMin = ToInt(IntervalNextPageMin, cfg.IntervalNextPageMin);
+            cfg.IntervalNextPageMax = ToInt(IntervalNextPageMax, cfg.IntervalNextPageMax);
+            cfg.IntervalDetailMin = ToInt(IntervalDetailMin, cfg.IntervalDetailMin);
+            cfg.IntervalDetailMax = ToInt(IntervalDetailMax, cfg.IntervalDetailMax);
+            cfg.FilterUrls = FilterUrls.Text;
+        }
+
+        // A field that isn't a whole number keeps the old value.
+        private static int ToInt(UITextBox box, int old)
+        {
+            return int.TryParse(box.Text, out int value) ? value : old;
+        }
+
         public void SetCfg(AppSettings cfg)
         {
             Username.Text = cfg.Username;
