@@ -167,7 +167,7 @@ namespace Obsalin
                             g = 19;
                             Session.Targets.RemoveAll(x => x.Url == data.Url);
                             Result.AddData(data);
-                            Session.LastUpdate = DateTime.Now;
+                            Session.LastUpdate = DateTime.UtcNow;
                             SaveSession(false);
                             FrmMenu.Test(Account, Result.Datas.Count.ToString());
                             g = 20;
@@ -195,7 +195,7 @@ namespace Obsalin
                 StopScrape();
                 timerSaveSetting.Enabled = false;
                 Session.LastProcess = Module1.SERT("ᤎᤢᤠ\u193Dᤡᤨ᤹ᤨ", 1074665805);
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
                 SaveSession(false);
 
                 g = 24;
@@ -211,7 +211,10 @@ namespace Obsalin
                 }
 
                 g = 25;
-                Browser.WebView.CoreWebView2.Navigate(e);
+                if (!string.IsNullOrEmpty(e))
+                {
+                    Browser.WebView.CoreWebView2.Navigate(e);
+                }
                 string message = BaseConfig<UiTextConfig>.Current.Completed.Replace(Module1.SERT("", 266183857), ToolName);
                 AddLog(message, Module1.SERT("", 498277607), true);
                 this.ShowSuccessDialog(message, true);
@@ -219,6 +222,7 @@ namespace Obsalin
             catch (Exception ex)
             {
                 AddLog(String.Format("{0:D4} : {1}", g, ex.Message), Module1.SERT("鮸鮏鮏鮒鮏", 1187814397), true);
+                StopScrape();
             }
         }
 

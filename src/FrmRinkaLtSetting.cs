@@ -148,7 +148,7 @@ namespace Obsalin
             IsSaveOnlyHasPhone.Text = trans.IsSaveOnlyHasPhone;
 
             LblInterval.Text = trans.Interval;
-            LblIntervalList.Text = trans.GetDetail;
+            LblIntervalList.Text = trans.GetList;
             LblIntervalNextPage.Text = trans.NextPage;
             LblIntervalDetail.Text = trans.GetDetail;
             LblSecond1.Text = trans.Seconds;

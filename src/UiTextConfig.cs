@@ -22,6 +22,7 @@ namespace Obsalin
     {
         public string Stop { get; set; }
         public string Start { get; set; }
+        public string GetList { get; set; }
         public string GetDetail { get; set; }
         public string DetailDataNotFound { get; set; }
         public string DuplicateData { get; set; }
@@ -43,6 +44,7 @@ namespace Obsalin
         {
             Stop = "Stop";
             Start = "Start";
+            GetList = "Get list";
             GetDetail = "Get detail";
             DetailDataNotFound = "Detail data not found";
             DuplicateData = "Duplicate data";

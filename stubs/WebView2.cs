@@ -45,11 +45,18 @@ namespace Microsoft.Web.WebView2.Core
             filters.Add(new Regex("^" + Regex.Escape(uri).Replace("\\*", ".*") + "$", RegexOptions.IgnoreCase));
         }
 
-        public async void Navigate(string uri)
+        // Like the real control, it refuses at once what is not an absolute address (a file path counts as one).
+        public void Navigate(string uri)
+        {
+            if (!Uri.TryCreate(uri, UriKind.Absolute, out Uri address)) throw new ArgumentException("Not an absolute URI: " + uri, nameof(uri));
+            LoadAsync(address);
+        }
+
+        private async void LoadAsync(Uri address)
         {
             try
             {
-                DocumentHtml = filters.Any(filter => filter.IsMatch(uri)) ? "" : await Task.Run(() => Load(uri));
+                DocumentHtml = filters.Any(filter => filter.IsMatch(address.OriginalString)) ? "" : await Task.Run(() => Load(address));
             }
             catch (Exception)
             {
@@ -58,9 +65,9 @@ namespace Microsoft.Web.WebView2.Core
             NavigationCompleted?.Invoke(this, EventArgs.Empty);
         }
 
-        private static string Load(string uri)
+        private static string Load(Uri address)
         {
-            if (!Uri.TryCreate(uri, UriKind.Absolute, out Uri address) || address.IsFile) return File.ReadAllText(address?.LocalPath ?? uri);
+            if (address.IsFile) return File.ReadAllText(address.LocalPath);
             if (!address.IsLoopback) return "";
             using (var client = new WebClient { Encoding = Encoding.UTF8 }) return client.DownloadString(address);
         }

@@ -88,6 +88,21 @@ namespace Obsalin.Tests
         }
 
         [Fact]
+        public void DetailRunThatFailsGoesIdleAndKeepsItsTarget()
+        {
+            Ui.Run(() =>
+            {
+                var form = Ui.Open(Ui.Session("not a page"), Ui.File("fail.json"));
+
+                form.BtnProses.PerformClick();
+
+                Ui.Until(() => !form.Session.IsProcessing);
+                Assert.Equal(BaseConfig<UiTextConfig>.Current.Start, form.BtnProses.Text);
+                Assert.Single(form.Session.Targets);
+            });
+        }
+
+        [Fact]
         public void FormatPhoneAddsThePrefixAndKeepsOnlyTheFilteredInitials()
         {
             string format = Module1.SERT("큥", 1367068749) + "+44" + Module1.SERT("睕", 177174396);
