@@ -72,7 +72,7 @@ namespace Obsalin
         void GetDetail()
         {
             Progres.Value = 0;
-            _ = st();
+            _ = ScrapeDetailAsync();
         }
 
         void StopScrape()

@@ -13,29 +13,29 @@ namespace Obsalin
 {
     public partial class FrmRinkaLt : FrmWithCallBack
     {
-        private async Task st()
+        private async Task ScrapeDetailAsync()
         {
-            int g = 0;
+            int step = 0;
             Session.LastProcess = ProcessGetDetail;
-            string e = "";
+            string lastUrl = "";
             try
             {
-                g = 1;
+                step = 1;
                 int index = 0;
                 int Total = Session.Targets.Count;
                 this.Invoke((MethodInvoker)(() => Progres.Maximum = Total));
-                g = 2;
-                var List = Session.Targets.ToList();
-                foreach (var item in List)
+                step = 2;
+                var targets = Session.Targets.ToList();
+                foreach (var item in targets)
                 {
                     if (!Session.IsProcessing)
                     {
                         return;
                     }
-                    g = 3;
+                    step = 3;
                     var data = item.Adapt<Lead>();
                     index++;
-                    e = data.Url;
+                    lastUrl = data.Url;
                     AddLog(string.Format("{0:D4} {1}{2}{3}", BaseConfig<UiTextConfig>.Current.GetDetail, index, Total, data.Name), Module1.SERT("", 2115912168), true);
                     await Browser.NavigateAndWaitAsync(data.Url, 30000);
                     await Task.Delay(500);
@@ -43,18 +43,18 @@ namespace Obsalin
                     {
                         return;
                     }
-                    g = 4;
+                    step = 4;
                     var dialog = await Driver.FindElementSafe(@"
 /html/body/div[2]/div/div/div/div/p[1]
 ", true);
                     if (dialog != null)
                     {
-                        AddLog(string.Format("{0:D4} : {1} : {2}", g, data.Url, BaseConfig<UiTextConfig>.Current.DetailDataNotFound), Module1.SERT("덂덴덧덻", 1278522133), true);
+                        AddLog(string.Format("{0:D4} : {1} : {2}", step, data.Url, BaseConfig<UiTextConfig>.Current.DetailDataNotFound), Module1.SERT("덂덴덧덻", 1278522133), true);
                         Session.Targets.RemoveAll(x => x.Url == data.Url);
                     }
                     else
                     {
-                        g = 5;
+                        step = 5;
                         string extId = "";
                         var element = await Driver.FindElementSafe(@"
 /html/body/div/div/div[2]/div/div[1]/div[1]/div[2]/div/div[1]/div[2]/div[2]/div[1]/div[2]/h1
@@ -65,12 +65,12 @@ namespace Obsalin
                             extId = await element.EvaluateFunctionAsync<string>(Module1.SERT("⋸⍁⍞⋿⍅⍁⋹⍅⍑⋸⋹⋻⋫⍃⋺⍂⋬⍆⋼⋭⋫⋬⋫⍂⍊⋥⋱⍔⋵⋻⋓⌁⌄⌄⌐⌃⌔⌙⌈", 916611919), element);
                             data.ExtId = extId.SplitLast(Module1.SERT("⋼", 1390944979), false);
                         }
-                        g = 6;
+                        step = 6;
                         if (string.IsNullOrEmpty(extId))
                         {
                             data.ExtId = data.Url.SplitLast(Module1.SERT("\uE4B5", 874767512), false).ExtractNumber();
                         }
-                        g = 8;
+                        step = 8;
                         var photo = await Driver.FindElementSafe(@"
 /html/body/div/div/div[2]/div/div[1]/div[1]/div[2]/div/div[1]/div[2]/div[1]/div[1]/img
 ", true);
@@ -78,7 +78,7 @@ namespace Obsalin
                         {
                             data.Photo = await photo.EvaluateFunctionAsync<string>(Module1.SERT("᠌ᠦᠦᠣᠤ᠘ᠦᠣᠢ᠌ᠣᠤᠢᠦ᠘ᠥᠠᠢᠧ᠙ᠦᠧᠤᠮ", 552300422), photo);
                         }
-                        g = 10;
+                        step = 10;
                         var phone = await Driver.FindElementSafe(@"
 /html/body/div/div/div[2]/div/div[1]/div[1]/div[2]/div/div[1]/div[2]/div[2]/div[4]/div[1]/div[2]/div[1]/div[2]/div/a[1]
 ", true);
@@ -86,7 +86,7 @@ namespace Obsalin
                         {
                             data.Phone = await phone.GetAttributeAsync(Module1.SERT("ῶῳῦῳ᾿ῼῧ\u1FFF\u1FF0ῷῠ", 822812562));
                         }
-                        g = 11;
+                        step = 11;
                         var city = await Driver.FindElementSafe(@"
 /html/body/div/div/div[2]/div/div[1]/div[1]/div[2]/div/div[1]/div[2]/div[2]/div[4]/div[1]/div[3]/div[1]/p[1]/span[2]
 ", true);
@@ -100,7 +100,7 @@ namespace Obsalin
 
                             data.City = data.City.ReplaceByEmpty(Module1.SERT("ࠈ", 1457253719)).TrimStart().TrimEnd();
                         }
-                        g = 12;
+                        step = 12;
                         var name = await Driver.FindElementSafe(@"
 /html/body/div/div/div[2]/div/div[1]/div[1]/div[2]/div/div[1]/div[2]/div[2]/div[1]/div[2]/h1
 ", true);
@@ -112,7 +112,7 @@ namespace Obsalin
                                 data.Name = data.Name.GetBefore(Module1.SERT("闡", 844142059));
                             }
                         }
-                        g = 15;
+                        step = 15;
                         data.Country = Module1.SERT("⤝⤸⤥⤹⤤⤰⤿⤸⤰", 136128849);
                         data.Search = Session.SearchKeyword;
                         data.Category = Session.Category;
@@ -121,19 +121,19 @@ namespace Obsalin
                         {
                             data.Phone = data.Phone.ReplaceByEmpty(Module1.SERT("ܱ", 534710044), Module1.SERT("尋", 1424710688), Module1.SERT("\uF47B", 346551387), Module1.SERT("鄻", 93950227), Module1.SERT("\uE143", 798417258), Module1.SERT("낣", 523284621));
                             string pattern = StringHelper.GetBetween(Session.Cfg.PhoneFormat, Module1.SERT("\u2FDF", 325267444), Module1.SERT("⍆", 2118132591));
-                            string pattern2pattern = Module1.SERT("\uEDB2", 1429728748) + pattern;
-                            data.Phone = System.Text.RegularExpressions.Regex.Replace(data.Phone, pattern2pattern, Module1.SERT("ٞ", 849151598));
+                            string prefixPattern = Module1.SERT("\uEDB2", 1429728748) + pattern;
+                            data.Phone = System.Text.RegularExpressions.Regex.Replace(data.Phone, prefixPattern, Module1.SERT("ٞ", 849151598));
                         }
 
                         if (!string.IsNullOrEmpty(data.Phone2))
                         {
                             data.Phone2 = data.Phone2.ReplaceByEmpty(Module1.SERT("䚫", 893601414), Module1.SERT("\uDD41", 1154473322), Module1.SERT("繴", 1003650644), Module1.SERT("赯", 465603911), Module1.SERT("\uECAF", 1995893894), Module1.SERT("頦", 1594464264));
                             string pattern = StringHelper.GetBetween(Session.Cfg.PhoneFormat, Module1.SERT("㦞", 1833843125), Module1.SERT("볃", 27245802));
-                            string pattern2pattern = Module1.SERT("驚", 742496772) + pattern;
-                            data.Phone2 = System.Text.RegularExpressions.Regex.Replace(data.Phone2, pattern2pattern, Module1.SERT("\uF098", 738390184));
+                            string prefixPattern = Module1.SERT("驚", 742496772) + pattern;
+                            data.Phone2 = System.Text.RegularExpressions.Regex.Replace(data.Phone2, prefixPattern, Module1.SERT("\uF098", 738390184));
                         }
 
-                        g = 16;
+                        step = 16;
                         if (!string.IsNullOrEmpty(data.Phone))
                         {
                             data.Phone = StringHelper.FormatPhone(data.Phone, Session.Cfg.PhoneFormat, Session.Cfg.FilterPhoneInitial);
@@ -151,11 +151,11 @@ namespace Obsalin
                             data.Phone = data.Phone2;
                             data.Phone2 = null;
                         }
-                        g = 7;
-                        var dRow = Result.Datas.Where(x => x.Domain == data.Domain && x.Phone == data.Phone && x.Search == data.Search).FirstOrDefault();
-                        if (dRow != null)
+                        step = 7;
+                        var duplicate = Result.Datas.Where(x => x.Domain == data.Domain && x.Phone == data.Phone && x.Search == data.Search).FirstOrDefault();
+                        if (duplicate != null)
                         {
-                            AddLog(string.Format("{0:D4} : {1} : {2}", g, data.Url, BaseConfig<UiTextConfig>.Current.DuplicateData), Module1.SERT("", 1050335987), true);
+                            AddLog(string.Format("{0:D4} : {1} : {2}", step, data.Url, BaseConfig<UiTextConfig>.Current.DuplicateData), Module1.SERT("", 1050335987), true);
                             Session.Targets.RemoveAll(x => x.Url == data.Url);
                         }
                         else if (Session.Cfg.IsSaveOnlyHasPhone && string.IsNullOrEmpty(data.Phone))
@@ -164,16 +164,16 @@ namespace Obsalin
                         }
                         else
                         {
-                            g = 19;
+                            step = 19;
                             Session.Targets.RemoveAll(x => x.Url == data.Url);
                             Result.AddData(data);
                             Session.LastUpdate = DateTime.UtcNow;
                             SaveSession(false);
                             FrmMenu.Test(Account, Result.Datas.Count.ToString());
-                            g = 20;
+                            step = 20;
                             this.Invoke((MethodInvoker)(() => Progres.Value += 1));
 
-                            g = 21;
+                            step = 21;
                             if (Session.IsDebug)
                             {
                                 AddLog(JsonConvert.SerializeObject(data), Module1.SERT("关兔兜兕", 1372475706), true);
@@ -185,20 +185,20 @@ namespace Obsalin
                         }
                     }
 
-                    g = 22;
+                    step = 22;
                     var delay = (new RandomGenerator()).RandomNumber(Session.Cfg.IntervalDetailMin, Session.Cfg.IntervalDetailMax);
                     ShowWaiting(delay);
                     await Task.Delay(delay * 1000);
                 }
 
-                g = 23;
+                step = 23;
                 StopScrape();
                 timerSaveSetting.Enabled = false;
                 Session.LastProcess = Module1.SERT("ᤎᤢᤠ\u193Dᤡᤨ᤹ᤨ", 1074665805);
                 Session.LastUpdate = DateTime.UtcNow;
                 SaveSession(false);
 
-                g = 24;
+                step = 24;
                 int timeout = 10000;
                 int waited = 0;
                 while (waited < timeout / 100)
@@ -210,10 +210,10 @@ namespace Obsalin
                     waited++;
                 }
 
-                g = 25;
-                if (!string.IsNullOrEmpty(e))
+                step = 25;
+                if (!string.IsNullOrEmpty(lastUrl))
                 {
-                    Browser.WebView.CoreWebView2.Navigate(e);
+                    Browser.WebView.CoreWebView2.Navigate(lastUrl);
                 }
                 string message = BaseConfig<UiTextConfig>.Current.Completed.Replace(Module1.SERT("", 266183857), ToolName);
                 AddLog(message, Module1.SERT("", 498277607), true);
@@ -221,7 +221,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                AddLog(String.Format("{0:D4} : {1}", g, ex.Message), Module1.SERT("鮸鮏鮏鮒鮏", 1187814397), true);
+                AddLog(String.Format("{0:D4} : {1}", step, ex.Message), Module1.SERT("鮸鮏鮏鮒鮏", 1187814397), true);
                 StopScrape();
             }
         }

@@ -18,7 +18,7 @@ namespace Obsalin
     public partial class FrmRinkaLt : FrmWithCallBack
     {
         #region Fungsi Pendukung
-        // The LastProcess of a detail run: st() sets it when it starts, and a session left with it resumes.
+        // The LastProcess of a detail run: ScrapeDetailAsync() sets it when it starts, and a session left with it resumes.
         internal static readonly string ProcessGetDetail = Module1.SERT("ᥢᥪᥦᥴᥨ߭ᥰᥪᥦ", 689101510);
 
         void ApplyProcessState()

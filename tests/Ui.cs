@@ -84,7 +84,7 @@ namespace Obsalin.Tests
 
         public static string File(string name) => Path.Combine(Dir, name);
 
-        // A lead page whose elements stand at the XPaths st() reads.
+        // A lead page whose elements stand at the XPaths ScrapeDetailAsync() reads.
         public static string LeadPage(string name, string phone)
         {
             string link = phone == null ? "<a>-</a>" : "<a " + Module1.SERT("ῶῳῦῳ᾿ῼῧ\u1FFF\u1FF0ῷῠ", 822812562) + "=\"" + phone + "\">call</a>";
