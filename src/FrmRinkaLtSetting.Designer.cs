@@ -31,17 +31,17 @@ namespace Obsalin
             LblInterval = Add(TabOptions, new UILabel(), nameof(LblInterval), 10, 265, 300);
             LblIntervalList = Add(TabOptions, new UILabel(), nameof(LblIntervalList), 20, 295, 110);
             IntervalListMin = Add(TabOptions, new UITextBox(), nameof(IntervalListMin), 140, 295, 60);
-            uiLabel11 = Add(TabOptions, new UILabel { Text = "-" }, nameof(uiLabel11), 205, 295, 15);
+            LblIntervalListTo = Add(TabOptions, new UILabel { Text = "-" }, nameof(LblIntervalListTo), 205, 295, 15);
             IntervalListMax = Add(TabOptions, new UITextBox(), nameof(IntervalListMax), 225, 295, 60);
             LblSecond1 = Add(TabOptions, new UILabel(), nameof(LblSecond1), 290, 295, 80);
             LblIntervalNextPage = Add(TabOptions, new UILabel(), nameof(LblIntervalNextPage), 20, 325, 110);
             IntervalNextPageMin = Add(TabOptions, new UITextBox(), nameof(IntervalNextPageMin), 140, 325, 60);
-            uiLabel7 = Add(TabOptions, new UILabel { Text = "-" }, nameof(uiLabel7), 205, 325, 15);
+            LblIntervalNextPageTo = Add(TabOptions, new UILabel { Text = "-" }, nameof(LblIntervalNextPageTo), 205, 325, 15);
             IntervalNextPageMax = Add(TabOptions, new UITextBox(), nameof(IntervalNextPageMax), 225, 325, 60);
             LblSecond2 = Add(TabOptions, new UILabel(), nameof(LblSecond2), 290, 325, 80);
             LblIntervalDetail = Add(TabOptions, new UILabel(), nameof(LblIntervalDetail), 20, 355, 110);
             IntervalDetailMin = Add(TabOptions, new UITextBox(), nameof(IntervalDetailMin), 140, 355, 60);
-            uiLabel1 = Add(TabOptions, new UILabel { Text = "-" }, nameof(uiLabel1), 205, 355, 15);
+            LblIntervalDetailTo = Add(TabOptions, new UILabel { Text = "-" }, nameof(LblIntervalDetailTo), 205, 355, 15);
             IntervalDetailMax = Add(TabOptions, new UITextBox(), nameof(IntervalDetailMax), 225, 355, 60);
             LblSecond3 = Add(TabOptions, new UILabel(), nameof(LblSecond3), 290, 355, 80);
             BtnReset = Add(TabOptions, new UISymbolButton(), nameof(BtnReset), 20, 395, 160);
@@ -53,7 +53,7 @@ namespace Obsalin
             Controls.Add(Tab1);
             Tab1.BringToFront();
 
-            Load += FrmZooplaCoUkSetting_Load;
+            Load += FrmRinkaLtSetting_Load;
             FormClosing += FrmRinkaLtSetting_FormClosing;
             PhoneFormat.SelectedIndexChanged += PhoneFormat_SelectedIndexChanged;
             BtnReset.Click += BtnReset_Click;
