@@ -37,8 +37,7 @@ namespace Obsalin
         {
             if (!string.IsNullOrEmpty(Session.Cfg.FilterUrls))
             {
-                var x = Session.Cfg.FilterUrls.Split("ᥑ".SERT(1297160493), StringSplitOptions.None);
-                Browser.InitFilterUrl(x, CoreWebView2WebResourceContext.All);
+                Browser.InitFilterUrl(Session.Cfg.FilterUrls.Split("ᥑ".SERT(1297160493), StringSplitOptions.None), CoreWebView2WebResourceContext.All);
             }
         }
 
