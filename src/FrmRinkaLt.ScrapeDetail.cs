@@ -2,9 +2,12 @@ using Mapster;
 using Newtonsoft.Json;
 using Sunny.UI;
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using WebView2.DevTools.Dom;
 
 namespace Obsalin
 {

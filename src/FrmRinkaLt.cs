@@ -1,6 +1,17 @@
 using System;
+using System.Linq;
+using System.Windows.Forms;
+
+using Newtonsoft.Json;
+
+using Sunny.UI;
+using Mapster;
 using Z.ExtensionMethods;
+using Microsoft.Web.WebView2.WinForms;
 using Microsoft.Web.WebView2.Core;
+using Obsalin;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
 
 namespace Obsalin
 {

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
+using Newtonsoft.Json;
 using Sunny.UI;
 
 namespace Obsalin
